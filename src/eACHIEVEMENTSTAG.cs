@@ -1,0 +1,4 @@
+public enum eACHIEVEMENTSTAG
+{
+	Unlock_AllTrains
+}

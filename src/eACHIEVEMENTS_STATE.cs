@@ -1,0 +1,4 @@
+public enum eACHIEVEMENTS_STATE
+{
+	None
+}

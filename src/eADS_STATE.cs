@@ -1,0 +1,4 @@
+public enum eADS_STATE
+{
+	None
+}

@@ -1,0 +1,5 @@
+public enum eCURRENT_SCENE
+{
+	None,
+	TrainSelection
+}

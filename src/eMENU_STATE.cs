@@ -1,0 +1,10 @@
+// Which buttons of the train-selection page answer.
+public enum eMENU_STATE
+{
+	None,
+	TrainSelection,
+	LevelSelection,
+	Store,
+	Sharepop,
+	UnlockTrainsPopUp
+}

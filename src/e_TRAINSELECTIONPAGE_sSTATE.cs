@@ -1,0 +1,6 @@
+public enum e_TRAINSELECTIONPAGE_sSTATE
+{
+	None,
+	ButtonEnabled,
+	Animating
+}
