@@ -20,6 +20,9 @@ public static class Host
 	public static GameObject shopCanvas, shareButton;
 	public static RectTransform content;
 	public static Button unlockTrainsBtn, unlockLevelsBtn, unlockAllBtn;
+	// What the loading scene holds.
+	public static Image progressBar;
+	public static Text factText;
 
 	// The buttons that Unity would not let a click through while hidden or not interactable.
 	static Dictionary<string, GameObject> buttons = new Dictionary<string, GameObject> ();
@@ -39,6 +42,20 @@ public static class Host
 	{
 		if (sceneName == "TrainSelection")
 			BuildTrainSelection ();
+		else if (sceneName == "LoadingScene")
+			BuildLoadingScene ();
+	}
+
+	static void BuildLoadingScene()
+	{
+		GameObject root = Make ("LoadingPage", null, false);
+		LoadingPage loadingPage = root.AddComponent<LoadingPage> ();
+		GameObject bar = Make ("ProgressBar", null);
+		progressBar = bar.AddComponent<Image> ();
+		factText = MakeText ("Fact_text", Make ("FactPanel", null));
+		loadingPage.Fact_text = factText;
+		Fill (loadingPage, "_ProgressBar", bar.AddComponent<GUIProgressBar> (), "_ProgressBarSlider", progressBar, "IsRestMenuAnimation", true);
+		root.SetActive (true);
 	}
 
 	static void BuildTrainSelection()
@@ -174,6 +191,8 @@ public static class Host
 				+ "\nfree cash \"" + freeCashText.text + "\" " + (freeCashText.gameObject.activeInHierarchy ? "shown" : "hidden")
 				+ " | share button " + (shareButton.activeInHierarchy ? "shown" : "hidden");
 		}
+		else if (Engine.ActiveScene == "LoadingScene")
+			status += "\nfact panel " + Up (factText.transform.parent.gameObject) + ": " + factText.text + "\nbar " + progressBar.fillAmount;
 		return status;
 	}
 
