@@ -363,6 +363,10 @@ public class TrainSelectionHandler : MonoBehaviour
 	}
 	public void CallBackFromInterfaceHandler(eBUTTON_CALL_STATE _state, string _status)
 	{
+		if (_state == eBUTTON_CALL_STATE.UnlockAllVehicles && _status == "Success")
+		{
+			UnlockAllTrains ();
+		}
 	}
 
 	#endregion
