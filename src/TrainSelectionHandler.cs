@@ -717,6 +717,8 @@ public class TrainSelectionHandler : MonoBehaviour
 
 	void openpopup()
 	{
+		_sharepop.gameObject.SetActive (true);
+		GlobalVariables.mMenuState = eMENU_STATE.Sharepop;
 	}
 	void SetVisibilityOfBuyButton(int trainID)
 	{
