@@ -25,6 +25,8 @@ public class GlobalVariables
 	public static int iTotalTrainsAvalaiable = 25;
 	public static int iCurrentLevel = 1;
 	public static int iTotalLevels = 15;
+	// The coins that the free-cash button adds, once a day.
+	public static int iFreeCashAmount = 500;
 
 	#region Train costs
 

@@ -186,6 +186,11 @@ public class TrainSelectionHandler : MonoBehaviour
 	}
 	public void GetFreeCash()
 	{
+		PlayerPrefs.SetInt (GlobalVariables.sTotalCoinsAvaliable, PlayerPrefs.GetInt (GlobalVariables.sTotalCoinsAvaliable) + GlobalVariables.iFreeCashAmount);
+		// Kept in the form DateTime.Parse reads back in SetFreeCashProperties.
+		PlayerPrefs.SetString ("FreeCashAddedTime", DateTime.Now.ToString ());
+		SetCoinAndStarData ();
+		SetFreeCashProperties ();
 	}	
 
 	public void SetFreeCashProperties()
