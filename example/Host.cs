@@ -14,9 +14,9 @@ public static class Host
 	public static TrainSelectionHandler handler;
 	public static TrainSelectionCamera cameraScr;
 	public static SelectionTrainScript[] trains;
-	public static ButtonAnims trainUI, shopPage, sharePop, unlockPopUp;
+	public static ButtonAnims trainUI, sharePop, unlockPopUp;
 	public static Text nameText, typeText, gaugeText, outputText, costText, coinText, starText, freeCashText;
-	public static Image playButton, priceTag, nextButton, prevButton, unlockAllButton;
+	public static Image playButton, priceTag, nextButton, prevButton;
 	public static GameObject shopCanvas, shareButton;
 	public static RectTransform content;
 	public static Button unlockTrainsBtn, unlockLevelsBtn, unlockAllBtn;
@@ -103,11 +103,11 @@ public static class Host
 
 		sharePop = Make ("SharePopUp", null, false).AddComponent<ButtonAnims> ();
 		unlockPopUp = Make ("UnlockPopUp", null, false).AddComponent<ButtonAnims> ();
-		unlockAllButton = MakeButton ("UnlockAllTrains", unlockPopUp.gameObject);
+		Image unlockAllButton = MakeButton ("UnlockAllTrains", unlockPopUp.gameObject);
 
 		// The shop page, found by its name ShopCanvas; its content scrolls between two pages.
 		shopCanvas = Make ("ShopCanvas", null);
-		shopPage = Make ("ShopPage", shopCanvas).AddComponent<ButtonAnims> ();
+		ButtonAnims shopPage = Make ("ShopPage", shopCanvas).AddComponent<ButtonAnims> ();
 		GameObject contentViewer = Make ("contentViewer", shopPage.gameObject, true, typeof(RectTransform));
 		content = (RectTransform)contentViewer.transform;
 		content.anchoredPosition = new Vector2 (254, 0);

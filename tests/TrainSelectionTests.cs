@@ -92,6 +92,7 @@ public class TrainSelectionTests
 		Assert.True (Host.Click ("Shop"));
 		Engine.Advance (1.5f);
 		Assert.Equal (eMENU_STATE.Store, GlobalVariables.mMenuState);
+		Assert.False (Host.trainUI.gameObject.activeSelf);
 		Assert.False (Host.unlockTrainsBtn.gameObject.activeSelf);
 		Assert.True (Host.unlockLevelsBtn.gameObject.activeSelf);
 		Assert.True (Host.Click ("NextStore"));
