@@ -1,5 +1,3 @@
-using UnityEngine;
-
 // The PlayerPrefs keys and the values that the scenes share.
 public class GlobalVariables
 {

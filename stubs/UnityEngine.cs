@@ -358,11 +358,6 @@ namespace UnityEngine
 				SwitchScene ();
 		}
 
-		internal static void LoadSceneAsync (AsyncOperation load)
-		{
-			loads.Add (load);
-		}
-
 		static void SwitchScene ()
 		{
 			foreach (GameObject obj in objects.ToArray ())

@@ -31,7 +31,7 @@ namespace UnityEngine.SceneManagement
 		public static AsyncOperation LoadSceneAsync (string sceneName)
 		{
 			AsyncOperation load = new AsyncOperation { sceneName = sceneName };
-			Engine.LoadSceneAsync (load);
+			Engine.loads.Add (load);
 			return load;
 		}
 	}
