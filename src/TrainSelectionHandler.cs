@@ -53,6 +53,7 @@ public class TrainSelectionHandler : MonoBehaviour
 	public GameObject _Shoppage;
 
 	int multiplyVal = 1;
+	int iSharedTrainID;
 
 	public Text FreeCashText;
 
@@ -558,6 +559,7 @@ public class TrainSelectionHandler : MonoBehaviour
 		if (GlobalVariables.i_CurrentTrainSelected < 0)
 		{
 			GlobalVariables.i_CurrentTrainSelected = 0;
+			GlobalVariables.mMenuState = eMENU_STATE.TrainSelection;
 			return;
 		}
 		multiplyVal = 1;
@@ -572,11 +574,12 @@ public class TrainSelectionHandler : MonoBehaviour
 	void OnNextClick()
 	{
 		GlobalVariables.i_CurrentTrainSelected++ ;
-		// At the last train the index is clamped and nothing animates. OnPrevClick does the same
-		// at index 0.
+		// At the last train the index is clamped, nothing animates and the buttons respond again.
+		// OnPrevClick does the same at index 0.
 		if (GlobalVariables.i_CurrentTrainSelected >= GlobalVariables.iTotalTrainsAvalaiable)
 		{
 			GlobalVariables.i_CurrentTrainSelected = GlobalVariables.iTotalTrainsAvalaiable - 1;
+			GlobalVariables.mMenuState = eMENU_STATE.TrainSelection;
 			return;
 		}
 		// After Next the index has already been incremented, so -1 refers back to the train that
@@ -714,9 +717,9 @@ public class TrainSelectionHandler : MonoBehaviour
 			Debug.Log (strText);
 			PlayerPrefs.SetInt (GlobalVariables.sTotalTrainsUnlocked, iTotalUnlockedTrains);
 			PlayerPrefs.SetString (GlobalVariables.sTrainsUnlockedString, strText);
-			// Refreshes the panel for trainID, not for the current selection. The callers shown
-			// only pass the current train.
-			SetVisibilityOfBuyButton (trainID);			
+			// Refreshes the panel for the current selection, which a share may have left for
+			// another train before its unlock.
+			SetVisibilityOfBuyButton (GlobalVariables.i_CurrentTrainSelected + 1);			
 		}
 	}
 
@@ -1122,14 +1125,14 @@ public class TrainSelectionHandler : MonoBehaviour
 
 	public void ShareToUnlockTrain()
 	{
-		// UnlockIt reads the selection when it runs, 2s from now. A train change within that time
-		// unlocks the newly selected train.
+		// UnlockIt runs 2s from now and unlocks the train shared for, even if the selection changes.
+		iSharedTrainID = GlobalVariables.i_CurrentTrainSelected + 1;
 		Invoke ("UnlockIt", 2);
 	}
 
 	void UnlockIt()
 	{
-		int iTrainToBeUnlocked = GlobalVariables.i_CurrentTrainSelected + 1;
+		int iTrainToBeUnlocked = iSharedTrainID;
 		OnUnlockTrain (iTrainToBeUnlocked);
 	}
 
