@@ -1029,7 +1029,7 @@ public class TrainSelectionHandler : MonoBehaviour
 		// GetComponent on a null result would throw.
 		DisablePages (false,true);
         ButtonVisibilityForShopAndChangeText uv = GameObject.Find("ShopCanvas").GetComponent<ButtonVisibilityForShopAndChangeText>();
-        if ((bool)uv)
+        if (uv)
         {
             uv.CheckButtonVisibility();
         }
@@ -1132,8 +1132,7 @@ public class TrainSelectionHandler : MonoBehaviour
 
 	void UnlockIt()
 	{
-		int iTrainToBeUnlocked = iSharedTrainID;
-		OnUnlockTrain (iTrainToBeUnlocked);
+		OnUnlockTrain (iSharedTrainID);
 	}
 
 	#endregion
