@@ -52,7 +52,7 @@ public class TrainSelectionHandler : MonoBehaviour
 	public GameObject _trainselectionpage;
 	public GameObject _Shoppage;
 
-	int multiplyVal = 1;
+	int previousTrainOffset = 1;
 	int iSharedTrainID;
 
 	public Text FreeCashText;
@@ -397,15 +397,15 @@ public class TrainSelectionHandler : MonoBehaviour
 	{
 		string strKey = GlobalVariables.sStarsGainedInEachLevel + GlobalVariables.iCurrentLevel;
 		int starGained = PlayerPrefs.GetInt (strKey);
-		int temp = 0;
+		int totalStars = 0;
 		// Recomputes the total from the per-level keys 1..iTotalLevels and overwrites the saved
 		// total. For example, 3, 2 and 0 stars give 5.
 		for (int i = 1; i <= GlobalVariables.iTotalLevels; i++) {
 			strKey = GlobalVariables.sStarsGainedInEachLevel + i;
-			temp = temp + PlayerPrefs.GetInt (strKey);
+			totalStars = totalStars + PlayerPrefs.GetInt (strKey);
 		}
-		PlayerPrefs.SetInt (GlobalVariables.sTotalStarsGained, temp);
-		Debug.Log ("Total Stars : " + temp);
+		PlayerPrefs.SetInt (GlobalVariables.sTotalStarsGained, totalStars);
+		Debug.Log ("Total Stars : " + totalStars);
 		_tAvaliableStarCount.text = PlayerPrefs.GetInt (GlobalVariables.sTotalStarsGained).ToString();
 	}
 
@@ -538,18 +538,18 @@ public class TrainSelectionHandler : MonoBehaviour
 	void setRotationBaseToTrainProperExitAniamtion()
 	{
 		_CenterRotatingBase.GetComponent<CenterBaseRotation>().enabled =false;
-		// Reads the train on the other side of the last move, as set by multiplyVal, so it must
-		// run before any further Next or Prev click changes the index.
-		iTween.RotateTo( _CenterRotatingBase.gameObject, iTween.Hash("y", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + multiplyVal].mf_AngleForTrain , "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true ));
+		// Reads the train that was centered before the last move, through previousTrainOffset, so it
+		// must run before any further Next or Prev click changes the index.
+		iTween.RotateTo( _CenterRotatingBase.gameObject, iTween.Hash("y", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + previousTrainOffset].mf_AngleForTrain , "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true ));
 
 		Invoke ("MoveTrainToItsPosition", 1);
 	}
 
 	void MoveTrainToItsPosition()
 	{
-		_selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + multiplyVal].setParent(null);
-		GameObject trainObject = _selectionTrainScrs [GlobalVariables.i_CurrentTrainSelected + multiplyVal].gameObject;
-		iTween.MoveTo (trainObject, iTween.Hash ("position", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + multiplyVal]._startPos, "time", 3f, "delay", 0.25f, "easetype", iTween.EaseType.easeInOutQuad));
+		_selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + previousTrainOffset].setParent(null);
+		GameObject trainObject = _selectionTrainScrs [GlobalVariables.i_CurrentTrainSelected + previousTrainOffset].gameObject;
+		iTween.MoveTo (trainObject, iTween.Hash ("position", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + previousTrainOffset]._startPos, "time", 3f, "delay", 0.25f, "easetype", iTween.EaseType.easeInOutQuad));
 		Invoke ("setRotatingBaseToProperEntryRotation", 3.1f);
 	}
 	
@@ -562,7 +562,7 @@ public class TrainSelectionHandler : MonoBehaviour
 			GlobalVariables.mMenuState = eMENU_STATE.TrainSelection;
 			return;
 		}
-		multiplyVal = 1;
+		previousTrainOffset = 1;
 		OnButtonClickForTrainChange ();
 
 		trainSelectionUIVisibility (false);
@@ -584,7 +584,7 @@ public class TrainSelectionHandler : MonoBehaviour
 		}
 		// After Next the index has already been incremented, so -1 refers back to the train that
 		// was centered. Prev uses +1 for the same reason.
-		multiplyVal = -1;
+		previousTrainOffset = -1;
 
 		trainSelectionUIVisibility (false);
 
@@ -1028,10 +1028,10 @@ public class TrainSelectionHandler : MonoBehaviour
 		// The shop page is activated first. GameObject.Find returns only active objects, and
 		// GetComponent on a null result would throw.
 		DisablePages (false,true);
-        ButtonVisibilityForShopAndChangeText uv = GameObject.Find("ShopCanvas").GetComponent<ButtonVisibilityForShopAndChangeText>();
-        if (uv)
+        ButtonVisibilityForShopAndChangeText buttonVisibility = GameObject.Find("ShopCanvas").GetComponent<ButtonVisibilityForShopAndChangeText>();
+        if (buttonVisibility)
         {
-            uv.CheckButtonVisibility();
+            buttonVisibility.CheckButtonVisibility();
         }
         _scrollContent.anchoredPosition = new Vector2 (254, _scrollContent.anchoredPosition.y);
 		GlobalVariables.mMenuState = eMENU_STATE.LevelSelection;
